@@ -32,8 +32,15 @@ internal sealed class Player
         return lines;
     }
 
-    public List<string> Press(string buttons)
+    /// <summary>
+    /// Presses the buttons in the frames-th frame from now, after empty ones.
+    /// </summary>
+    public List<string> Press(string buttons, int frames = 1)
     {
+        for (int frame = 1; frame < frames; frame++)
+        {
+            Engine.Frame();
+        }
         Engine.Frame(buttons.Split(' ', StringSplitOptions.RemoveEmptyEntries));
         return Seen();
     }
