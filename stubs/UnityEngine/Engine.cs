@@ -59,7 +59,7 @@ namespace UnityEngine
 
             foreach (Rigidbody2D body in Components<Rigidbody2D>(live))
             {
-                body.gameObject.transform.position += new Vector3(body.velocity.x, body.velocity.y, 0f) * Time.deltaTime;
+                body.gameObject.transform.position += body.velocity * Time.deltaTime;
             }
             Collider2D[] colliders = Components<Collider2D>(live).ToArray();
             foreach (Collider2D trigger in colliders.Where(c => c.isTrigger))

@@ -49,9 +49,9 @@ namespace UnityEngine
             return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         }
 
-        public static Vector3 operator *(Vector3 a, float d)
+        public static implicit operator Vector3(Vector2 v)
         {
-            return new Vector3(a.x * d, a.y * d, a.z * d);
+            return new Vector3(v.x, v.y, 0f);
         }
 
         public override string ToString()
