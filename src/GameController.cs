@@ -346,12 +346,12 @@ public class GameController : MonoBehaviour {
             audioplayer.volume = 0.5f;
             audioplayer.Play();
 
-            changeSequence();
             comboMultiplier = 0;
             animator.SetTrigger("badTrigger");
             txtMultiplier.text = pontuacao.ToString();
             if (movementSpawned.Count > 0)
             {
+                changeSequence();
                 GameObject movToDestroy = movementSpawned[0];
                 movementSpawned.Remove(movToDestroy);
                 Destroy(movToDestroy);

@@ -107,6 +107,18 @@ public class GameTests
     }
 
     [Fact]
+    public void AWrongButtonWithNoPromptOnScreenKeepsTheExpectedMove()
+    {
+        Player game = Game();
+        game.Press("Down");
+        game.Press("Trigger", 16);
+
+        Assert.Contains("audioplayer plays miss sound", Untimed(game.Press("Left")));
+        game.WaitFor("cima(Clone)" + Spawner);
+        Assert.Contains("audioplayer plays cima sound", Untimed(game.Press("Up", 16)));
+    }
+
+    [Fact]
     public void APromptThatReachesTheWallIsAMiss()
     {
         Player game = AfterAnAwesome();
