@@ -476,9 +476,8 @@ public class GameController : MonoBehaviour {
                         if (lastKey.CompareTo("tempo") == 0)
                         {
 
-                            // float.Parse uses the current culture, so the decimal separator in
-                            // tempo must match it.
-                            rodada.addTempo(float.Parse(reader.Value.Normalize()));
+                            // tempo is read with a '.' decimal separator whatever the current culture.
+                            rodada.addTempo(float.Parse(reader.Value.Normalize(), System.Globalization.CultureInfo.InvariantCulture));
                         }
 
 

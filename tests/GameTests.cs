@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Xunit;
 
@@ -65,6 +66,27 @@ public class GameTests
         List<string> prompts = game.WaitFor("baixo(Clone)" + Spawner).Where(l => l.EndsWith(Spawner)).ToList();
 
         Assert.Equal(new[] { "3.70 cima(Clone)" + Spawner, "4.70 baixo(Clone)" + Spawner }, prompts);
+    }
+
+    [Fact]
+    public void TemposReadTheSameWhereTheDecimalSeparatorIsAComma()
+    {
+        CultureInfo culture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        culture.NumberFormat.NumberDecimalSeparator = ",";
+        culture.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo previous = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = culture;
+        try
+        {
+            Player game = Game();
+            game.Press("Down");
+
+            Assert.Equal("3.70 cima(Clone)" + Spawner, game.WaitFor("cima(Clone)" + Spawner).Last());
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = previous;
+        }
     }
 
     [Fact]
