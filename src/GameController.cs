@@ -91,8 +91,6 @@ public class GameController : MonoBehaviour {
 
     private bool firstMove = true;
 
-    static Dictionary<string, int> d;
-
 
     /// <summary>
     /// Maps the text of note nota in wave n_rodada to a move; any unrecognised text yields
