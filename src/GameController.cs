@@ -13,7 +13,7 @@ public class GameController : MonoBehaviour {
 
     enum maos_enum { baixo, cima, frente, idle, tras, soquinho };
 
-    private bool myflag = false;
+    private bool canContinue = false;
 
     public GameObject confirmPanel;
 
@@ -496,12 +496,12 @@ public class GameController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Pauses one second after a wave ends, then shows the panel; myflag blocks the continue button
-    /// until the panel is up.
+    /// Pauses one second after a wave ends, then shows the panel; canContinue blocks the continue
+    /// button until the panel is up.
     /// </summary>
     IEnumerator waitSeconds()
     {
-        myflag = false;
+        canContinue = false;
         yield return new WaitForSeconds(1f);
         currentGameState = gameState.STOPPED;
         confirmPanel.SetActive(true);
@@ -509,7 +509,7 @@ public class GameController : MonoBehaviour {
         audioplayer.clip = musicas[0];
         audioplayer.volume = 0.5f;
         audioplayer.Play();
-        myflag = true;
+        canContinue = true;
     }
 
     /// <summary>
@@ -564,7 +564,7 @@ public class GameController : MonoBehaviour {
                 StartCoroutine(waitSeconds());
             }
 
-            else if (Input.GetButtonDown("Down") && myflag)
+            else if (Input.GetButtonDown("Down") && canContinue)
             {
                 confirmPanel.SetActive(false);
                 musica_fundo.volume = 1f;
