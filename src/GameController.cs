@@ -49,7 +49,7 @@ public class GameController : MonoBehaviour {
 
     private Moves currentEnemyMove;
 
-    private Moves currentEnemyMove_AUX;
+    private Moves expectedMove;
 
     private Moves currentPlayerMove;
 
@@ -187,7 +187,7 @@ public class GameController : MonoBehaviour {
         if(waveSize > 1)
         {
             waveSize -= 1;
-            currentEnemyMove_AUX = generatedMoves[gameWaves.getRodada(waveNumber).qtde_notas - waveSize];
+            expectedMove = generatedMoves[gameWaves.getRodada(waveNumber).qtde_notas - waveSize];
         }
 
     }
@@ -286,7 +286,7 @@ public class GameController : MonoBehaviour {
     /// </summary>
     private void validateCombo()
     {
-        if (currentEnemyMove_AUX == currentPlayerMove)
+        if (expectedMove == currentPlayerMove)
         {
 
             GameObject movToDestroy = null;
@@ -304,7 +304,7 @@ public class GameController : MonoBehaviour {
                 if (distance < 0.5)
                 {
                     comboMultiplier += 0.5f;
-                    audioplayer.clip = sons[(int)currentEnemyMove_AUX];
+                    audioplayer.clip = sons[(int)expectedMove];
                     audioplayer.volume = 1f;
                     audioplayer.Play();
                     pontuacao += 50 * comboMultiplier;
@@ -314,7 +314,7 @@ public class GameController : MonoBehaviour {
                 else if (distance < 1.5)
                 {
                     
-                    audioplayer.clip = sons[(int)currentEnemyMove_AUX];
+                    audioplayer.clip = sons[(int)expectedMove];
                     audioplayer.volume = 0.5f;
                     audioplayer.Play();
                     pontuacao += 25 * comboMultiplier;
@@ -328,7 +328,7 @@ public class GameController : MonoBehaviour {
                     txtMultiplier.text = pontuacao.ToString();
                 }
 
-                verificaAcerto(currentEnemyMove_AUX);
+                verificaAcerto(expectedMove);
 
                 changeSequence();
                 movementSpawned.Remove(movToDestroy);
@@ -585,7 +585,7 @@ public class GameController : MonoBehaviour {
                 waveSize = gameWaves.getRodada(waveNumber).qtde_notas;
 
                 // generatedMoves must be non-empty here; a wave with zero notes throws.
-                currentEnemyMove_AUX = generatedMoves[0];
+                expectedMove = generatedMoves[0];
 
                 txtCombo.text = "Wave: " + (waveNumber + 1);
                 newWave = false;
@@ -676,7 +676,7 @@ public class GameController : MonoBehaviour {
 
         setEnemyWave();
         // Same non-empty requirement as at a wave change; the first wave must have notes.
-        currentEnemyMove_AUX = generatedMoves[0];
+        expectedMove = generatedMoves[0];
 
         
 
