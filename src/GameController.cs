@@ -234,31 +234,31 @@ public class GameController : MonoBehaviour {
             switch (currentEnemyMove)
             {
                 case Moves.soquinho:
-                    GameObject movObj = Instantiate(botoes[0], spawner.transform.position, Quaternion.identity) as GameObject;
+                    GameObject movObj = Instantiate(botoes[0], spawner.transform.position, Quaternion.identity);
                     movObj.GetComponent<Rigidbody2D>().velocity = Vector2.left * speedX;
                     movementSpawned.Add(movObj);
                     totalSpawned++;
                     break;
                 case Moves.cima:
-                    movObj = Instantiate(botoes[1], spawner.transform.position, Quaternion.identity) as GameObject;
+                    movObj = Instantiate(botoes[1], spawner.transform.position, Quaternion.identity);
                     movObj.GetComponent<Rigidbody2D>().velocity = Vector2.left * speedX;
                     movementSpawned.Add(movObj);
                     totalSpawned++;
                     break;
                 case Moves.baixo:
-                    movObj = Instantiate(botoes[2], spawner.transform.position, Quaternion.identity) as GameObject;
+                    movObj = Instantiate(botoes[2], spawner.transform.position, Quaternion.identity);
                     movObj.GetComponent<Rigidbody2D>().velocity = Vector2.left * speedX;
                     movementSpawned.Add(movObj);
                     totalSpawned++;
                     break;
                 case Moves.tras:
-                    movObj = Instantiate(botoes[3], spawner.transform.position, Quaternion.identity) as GameObject;
+                    movObj = Instantiate(botoes[3], spawner.transform.position, Quaternion.identity);
                     movObj.GetComponent<Rigidbody2D>().velocity = Vector2.left * speedX;
                     movementSpawned.Add(movObj);
                     totalSpawned++;
                     break;
                 case Moves.frente:
-                    movObj = Instantiate(botoes[4], spawner.transform.position, Quaternion.identity) as GameObject;
+                    movObj = Instantiate(botoes[4], spawner.transform.position, Quaternion.identity);
                     movObj.GetComponent<Rigidbody2D>().velocity = Vector2.left * speedX;
                     movementSpawned.Add(movObj);
                     totalSpawned++;

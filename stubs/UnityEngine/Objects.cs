@@ -14,9 +14,9 @@ namespace UnityEngine
         /// <summary>
         /// Copies a prefab, with its tag and components, into the scene at position.
         /// </summary>
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject prefab = (GameObject)original;
+            GameObject prefab = original as GameObject;
             GameObject copy = new GameObject(prefab.name + "(Clone)");
             copy.tag = prefab.tag;
             copy.transform.position = position;
@@ -25,7 +25,7 @@ namespace UnityEngine
                 copy.components.Add(component.CopyTo(copy));
             }
             Engine.Print(copy.name + " appears at " + position);
-            return copy;
+            return copy as T;
         }
 
         /// <summary>
