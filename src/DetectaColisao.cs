@@ -18,8 +18,7 @@ public class DetectaColisao : MonoBehaviour {
 
     private void OnTriggerEnter2D(Collider2D other)
     {
-        // CompareTo returns 0 only on an exact ordinal-culture match, so the tag must equal
-        // "Enemy".
+        // CompareTo returns 0 when the tag equals "Enemy".
         if (other.tag.CompareTo("Enemy") == 0)
         {
             controller.updateInfoDestroyed();
